@@ -1,0 +1,21 @@
+/*
+ * Binds a slider to the look sensitivity, which the profile stores on a 0 to 36 scale.
+ */
+using UnityEngine;
+
+public class NGUI_OptionsSensitivity : MonoBehaviour
+{
+    UISlider _Volumeslider;
+    // Use this for initialization
+    void Start()
+    {
+        _Volumeslider = gameObject.GetComponent<UISlider>();
+        // Dividing by 36 maps the stored value onto the slider, so a stored 18 shows as 0.5.
+        _Volumeslider.value = (float)ProFile.str_ProFileData.OPTONS_Sensitivity / 36;
+    }
+
+    public void OnValueChange()
+    {
+        ProFile.str_ProFileData.OPTONS_Sensitivity = _Volumeslider.value * 36;
+    }
+}
