@@ -10,6 +10,18 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+public enum enum_Weapon                     // Class Weapon 
+{
+    ASSAULT,                                // Assault weapon
+    MAGNUM                                  // Magnum weapon
+};
+
+public enum enum_Shell                      // Types of wepon entry 
+{
+    NORMAL_BULLET = 0,                      // Regular Bullets 
+    GRENADE = 1                             // Grenades
+}
+
 public class Fps_Weapon : MonoBehaviour
 {
     public float fCurentAimFOV = 45f;           // Stay current field of view add to Aiming.
@@ -40,18 +52,6 @@ public class Fps_Weapon : MonoBehaviour
     private float weaponnextfield;
 
     // Enumerations
-    public enum enum_Weapon                     // Class Weapon 
-    {
-        ASSAULT,                                // Assault weapon
-        MAGNUM                                  // Magnum weapon
-    };
-
-    public enum enum_Shell                      // Types of wepon entry 
-    {
-        NORMAL_BULLET = 0,                      // Regular Bullets 
-        GRENADE = 1                             // Grenades
-    }
-
     public enum enumWeaponState                 // Weapon states
     {
         WEAPON_DISABLE = 0,                     // Weapon disable 

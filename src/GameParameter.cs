@@ -46,6 +46,7 @@ public class GameParameter : MonoBehaviour
     /// Static, so it outlives scene changes and records that the persistent object already exists.
     /// </summary>
     public static bool b_Created;
+    public static structPlayerStatistic str_PlayerStatistic; // player statistic, zeroed by ResetPlayerStatistic
     // опции
     public float fSoundVolume;      // уровень звука эффектов
     public float fMusicVolume;      // уровень звука музыки
