@@ -174,17 +174,17 @@ public class SelectPlayerName : MonoBehaviour
     /// </summary>
     public void ConfirmDeleteName(bool b_Confirm)
     {
-       // On confirm, ProFile.ResetProFile and LoadCurentPlayer run first. FillList, with
-       // bWaitNextPlaeyr set, then makes the first remaining used slot current, and the profile is
+       // On confirm, ProFile.ResetProFile runs first. FillList, with bWaitNextPlaeyr set, then
+       // makes the first remaining used slot current, LoadCurentPlayer loads it, and the profile is
        // saved only after that choice. On cancel only the panels switch back.
        if (b_Confirm)
         {
             ProFile.ResetProFile();
-            ProFile.LoadCurentPlayer();
             m_SelectName.SetActive(true);
             m_ConfirmedDelete.SetActive(false);
             bWaitNextPlaeyr = true;
             FillList();
+            ProFile.LoadCurentPlayer();
             ProFile.SaveProFile();
         }
         else

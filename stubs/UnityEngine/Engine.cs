@@ -42,6 +42,7 @@ namespace UnityEngine
             Objects.Clear(); coroutines.Clear(); destroys.Clear();
             pendingScene = null; fixedAccumulator = 0; QuitRequested = false; SceneBuilder = null;
             Time.Reset(); Input.Reset(); Physics.Reset();
+            Cursor.lockState = CursorLockMode.None; Cursor.visible = true;
             SceneManager.current = 0;
         }
 
