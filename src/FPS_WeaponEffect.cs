@@ -15,7 +15,6 @@ public class FPS_WeaponEffect : MonoBehaviour
     public Transform m_Muzzle;                  // Where projectiles and slugs appear; the weapon itself when not set
     public float f_Range = 100f;                // Reach of a bullet ray
     public float f_Damage = 10f;                // Damage of one bullet
-    public int layer_mask = Physics.DefaultRaycastLayers;   // Layers that bullet rays can hit
     public GameObject m_ImpactEffect;           // Spawned where a bullet hits, facing out of the surface
     public GameObject m_Projectile;             // Grenade prefab (GrenadeGun)
     public GameObject m_Slug;                   // Visible bullet prefab
@@ -64,7 +63,7 @@ public class FPS_WeaponEffect : MonoBehaviour
             {
                 case enum_Shell.NORMAL_BULLET:
                     RaycastHit m_Hit;
-                    if (Physics.Raycast(m_MainCamera.transform.position, GetSpreadDirection(fSpread), out m_Hit, f_Range, layer_mask))
+                    if (Physics.Raycast(m_MainCamera.transform.position, GetSpreadDirection(fSpread), out m_Hit, f_Range))
                     {
                         // Each listed layer expects its own damage component on the hit object.
                         switch (m_Hit.transform.gameObject.layer)

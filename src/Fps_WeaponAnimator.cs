@@ -4,7 +4,8 @@
  * at the clip's set speed and installs a handler in animationState; the shot and reload methods
  * also play their FPS_WeaponAudioFX sound (Fps_Weapon plays the show and hide ones). Update calls
  * that handler every frame; once the clip's normalized time passes fMainLenghtTime_01, or the clip
- * has stopped, the handler raises the flag and removes itself.
+ * has stopped, the handler raises the flag and removes itself. A reload may cut a shot clip short
+ * (an empty clip reloads at once), so the end of a reload clip also frees the weapon for shooting.
  * bReload and bGetAllShell are kept here for Fps_Weapon's reload states.
  */
 using UnityEngine;
@@ -99,6 +100,7 @@ public class Fps_WeaponAnimator : MonoBehaviour
         if (AnimationEnd(reload_clip))
         {
             bReloadComplite = true;
+            bFreeForShoot = true;
             animationState = null;
         }
     }
@@ -117,6 +119,7 @@ public class Fps_WeaponAnimator : MonoBehaviour
         if (AnimationEnd(reload_once))
         {
             bReloadComplite = true;
+            bFreeForShoot = true;
             animationState = null;
         }
     }
