@@ -329,7 +329,7 @@ public void  SetRandomAttack()
 
 	public void  SetRandomFarAttack()
 	{
-		bFreeForAttack = false;
+		bFreeForFarAttack = false;
 		
 		switch (Random.Range(0,2)) {
 				
