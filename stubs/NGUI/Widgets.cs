@@ -23,7 +23,6 @@ public class UIInput : MonoBehaviour
 {
     /// <summary>The label that shows the typed text.</summary>
     public UILabel label;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     string mValue = "";
 
@@ -34,9 +33,7 @@ public class UIInput : MonoBehaviour
         {
             if (value == null) value = "";
             if (label != null) label.text = value;
-            if (mValue == value) return;
             mValue = value;
-            EventDelegate.Execute(onChange);
         }
     }
 
@@ -68,11 +65,8 @@ public class UISlider : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
-    /// <summary>The state saved with the scene; Start gives it to the toggle without telling anyone.</summary>
-    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     bool mValue;
-    bool mStarted;
 
     /// <summary>Setting it is Set(value, true).</summary>
     public bool value
@@ -81,15 +75,9 @@ public class UIToggle : MonoBehaviour
         set { Set(value, true); }
     }
 
-    /// <summary>
-    /// Takes the saved state the first time it runs, whether the engine or a script calls it;
-    /// later calls do nothing, so a state set after it is kept.
-    /// </summary>
+    /// <summary>Scripts call it before Set; the stand-in has nothing to set up, so a state set after it is kept.</summary>
     public void Start()
     {
-        if (mStarted) return;
-        mStarted = true;
-        mValue = startsActive;
     }
 
     /// <summary>Sets the state; when it changes and notify is true, tells onChange.</summary>

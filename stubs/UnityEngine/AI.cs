@@ -9,7 +9,6 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float acceleration = 8f;
-        public float angularSpeed = 120f;
         public float stoppingDistance;
         public float radius = 0.5f;
         public float height = 2f;
@@ -18,11 +17,6 @@ namespace UnityEngine.AI
         Vector3 target;
         bool hasTarget;
 
-        public bool hasPath => hasTarget;
-        public bool pathPending => false;
-        public Vector3 destination { get => hasTarget ? target : transform.position; set => SetDestination(value); }
-        public float remainingDistance => hasTarget ? Vector3.Distance(transform.position, target) : 0f;
-        public Vector3 velocity { get; private set; }
 
         public bool SetDestination(Vector3 position)
         {
@@ -36,11 +30,9 @@ namespace UnityEngine.AI
         }
         public void Stop() => isStopped = true;
         public void Resume() => isStopped = false;
-        public void ResetPath() => hasTarget = false;
 
         internal override void EngineTick(float dt)
         {
-            velocity = Vector3.zero;
             if (!hasTarget || isStopped) return;
             Vector3 to = target - transform.position;
             to.y = 0;
@@ -49,7 +41,6 @@ namespace UnityEngine.AI
             if (stoppingDistance > 0 && to.magnitude - step.magnitude < stoppingDistance)
                 step = step.normalized * (to.magnitude - stoppingDistance);
             transform.position += step;
-            velocity = dt > 0 ? step / dt : Vector3.zero;
             if (updateRotation) transform.rotation = Quaternion.LookRotation(to);
         }
     }

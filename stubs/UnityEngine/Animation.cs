@@ -34,10 +34,9 @@ namespace UnityEngine
         public float normalizedTime { get => clip.length > 0 ? time / clip.length : 1f; set => time = value * clip.length; }
     }
 
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool playAutomatically = true;
         public WrapMode wrapMode;
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
@@ -48,8 +47,6 @@ namespace UnityEngine
         }
 
         public AnimationState this[string name] => name != null && states.TryGetValue(name, out AnimationState s) ? s : null;
-        public int GetClipCount() => states.Count;
-        public IEnumerator GetEnumerator() => states.Values.GetEnumerator();
 
         public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.enabled) return true; return false; } }
         public bool IsPlaying(string name) => this[name]?.enabled == true;
@@ -73,9 +70,6 @@ namespace UnityEngine
         public void CrossFade(string animation) => Play(animation);
         public void Stop() { foreach (AnimationState s in states.Values) s.enabled = false; }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
-        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
-
-        void Start() { }
 
         internal override void EngineTick(float dt)
         {

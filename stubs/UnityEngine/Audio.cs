@@ -28,8 +28,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         public readonly List<Played> record = new List<Played>();
         float playingLeft;
 
@@ -47,13 +45,7 @@ namespace UnityEngine
             record.Add(new Played { clip = shot, volume = volume * volumeScale, pitch = pitch, oneShot = true });
         }
         public void Stop() => playingLeft = 0;
-        public void Pause() => playingLeft = 0;
 
         internal override void EngineTick(float dt) { if (playingLeft > 0) playingLeft -= dt; }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1f;
     }
 }

@@ -51,10 +51,8 @@ namespace UnityEngine
         {
             Input.BeginFrame();
             Time.unscaledDeltaTime = dt;
-            Time.realtimeSinceStartup += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
 
             fixedAccumulator += Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f && Time.fixedDeltaTime > 0)
@@ -73,7 +71,6 @@ namespace UnityEngine
             Broadcast("Update");
             foreach (Behaviour b in LiveBehaviours())
                 if (b.enabled && b.gameObject.activeInHierarchy) b.EngineTick(Time.deltaTime);
-            Broadcast("LateUpdate");
             StepCoroutines();
 
             for (int i = 0; i < destroys.Count; i++)
@@ -118,7 +115,6 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.owner == null || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
-                if (c.routine.Current is WaitForSeconds w && (w.seconds -= Time.deltaTime) > 0) continue;
                 if (!c.routine.MoveNext()) coroutines.Remove(c);
             }
         }
@@ -175,11 +171,7 @@ namespace UnityEngine
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 if (go.activeInHierarchy) Deactivate(go);
-                foreach (Component c in go.components)
-                {
-                    (c as MonoBehaviour)?.Call("OnDestroy");
-                    c.destroyed = true;
-                }
+                foreach (Component c in go.components) c.destroyed = true;
                 go.transform.SetParentRaw(null);
                 go.destroyed = true;
                 Objects.Remove(go);
@@ -200,14 +192,12 @@ namespace UnityEngine
         public static float time;
         public static float deltaTime;
         public static float unscaledDeltaTime;
-        public static float realtimeSinceStartup;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
-        public static int frameCount;
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0;
-            fixedDeltaTime = 0.02f; timeScale = 1f; frameCount = 0;
+            time = deltaTime = unscaledDeltaTime = 0;
+            fixedDeltaTime = 0.02f; timeScale = 1f;
         }
     }
 
@@ -215,7 +205,6 @@ namespace UnityEngine
     {
         /// <summary>The addresses OpenURL was given: there is no browser here.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
-        public static bool isPlaying => true;
         public static void Quit() { Engine.QuitRequested = true; }
         public static void OpenURL(string url)
         {
@@ -228,24 +217,16 @@ namespace UnityEngine
     {
         public static bool Quiet;
         public static void Log(object message) { if (!Quiet) Console.WriteLine(message); }
-        public static void LogWarning(object message) => Log(message);
-        public static void LogError(object message) => Log(message);
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     /// <summary>Editor drawing: nothing is drawn here.</summary>
     public static class Gizmos
     {
         public static Color color;
-        public static Matrix4x4 matrix;
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawFrustum(Vector3 center, float fov, float maxRange, float minRange, float aspect) { }
     }
-
-    public struct Matrix4x4 { }
 }
 
 namespace UnityEngine.SceneManagement

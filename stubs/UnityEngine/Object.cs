@@ -12,8 +12,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public class Object
     {
         internal bool destroyed;
@@ -36,7 +34,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
-        public int GetInstanceID() => base.GetHashCode();
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Copy(original, null, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Copy(original, null, null, parent);
@@ -53,21 +50,11 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Engine.ScheduleDestroy(obj, Time.time + t);
         }
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Engine.Objects)
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is T t) return t;
-            return null;
         }
     }
 
@@ -92,7 +79,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool isStatic;
 
         public void SetActive(bool value)
         {
@@ -123,30 +109,21 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in components) if (!c.destroyed && c is T t) found.Add(t);
-            return found.ToArray();
-        }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && mb.enabled && !mb.destroyed) mb.Call(methodName, value);
         }
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-        public bool CompareTag(string value) => tag == value;
 
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.Objects) if (go.activeInHierarchy && go.name == name) return go;
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag)
+        public static GameObject FindWithTag(string tag)
         {
             foreach (GameObject go in Engine.Objects) if (go.activeInHierarchy && go.tag == tag) return go;
             return null;
@@ -170,10 +147,8 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-        public bool CompareTag(string value) => gameObject.tag == value;
     }
 
     public class Behaviour : Component
@@ -194,7 +169,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool isActiveAndEnabled => isEnabled && gameObject.activeInHierarchy;
 
         // Per-frame work of the engine's own components (agents, animation, tweens' time).
         internal virtual void EngineTick(float dt) { }
@@ -240,7 +214,6 @@ namespace UnityEngine
             if (routine.MoveNext()) Engine.coroutines.Add(c);
             return c;
         }
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public sealed class Coroutine
@@ -250,17 +223,8 @@ namespace UnityEngine
     }
 
     public class WaitForFixedUpdate { }
-    public class WaitForSeconds
-    {
-        internal float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 
     /// <summary>
     /// Copies a game object with its children and components, as Instantiate does: each field is
@@ -316,11 +280,11 @@ namespace UnityEngine
         }
 
         // The engine's own components keep all their state; a script keeps what the inspector
-        // would save: public fields and [SerializeField] ones, never delegates.
+        // would save: its public fields, never delegates.
         static bool Serialized(FieldInfo f)
         {
             if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-            return f.DeclaringType.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField));
+            return f.DeclaringType.Assembly == typeof(Object).Assembly || f.IsPublic;
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map)

@@ -96,21 +96,16 @@ namespace UnityEngine
         internal override void LocalBox(out Vector3 c, out Vector3 half) { c = center; half = Vector3.one * radius; }
     }
 
-    public class MeshCollider : Collider { }
-
     public class Rigidbody : Component
     {
         public float mass = 1f;
-        public float drag;
         public bool useGravity = true;
         public bool isKinematic;
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         bool sleeping;
 
-        public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-        public void WakeUp() => sleeping = false;
-        public bool IsSleeping() => sleeping;
+        public void Sleep() { sleeping = true; velocity = Vector3.zero; }
+        internal bool IsSleeping() => sleeping;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -143,7 +138,6 @@ namespace UnityEngine
         {
             if (isKinematic || sleeping) return;
             if (useGravity) velocity += Physics.gravity * dt;
-            if (drag > 0) velocity *= Math.Max(0f, 1f - drag * dt);
             transform.position += velocity * dt;
         }
     }
@@ -153,16 +147,13 @@ namespace UnityEngine
         public Collider collider;
         public Vector3 point;
         public Vector3 normal;
-        public float distance;
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public struct ContactPoint
     {
         public Vector3 point;
         public Vector3 normal;
-        public Collider thisCollider, otherCollider;
     }
 
     public class Collision
@@ -171,8 +162,6 @@ namespace UnityEngine
         public ContactPoint[] contacts;
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Vector3 relativeVelocity;
     }
 
     public struct LayerMask
@@ -199,11 +188,6 @@ namespace UnityEngine
         }
 
         public static int NameToLayer(string layerName) => Names.TryGetValue(layerName, out int n) ? n : -1;
-        public static string LayerToName(int layer)
-        {
-            foreach (KeyValuePair<string, int> kv in Names) if (kv.Value == layer) return kv.Key;
-            return "";
-        }
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;
@@ -217,8 +201,7 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        internal static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         internal static void Reset() { touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
@@ -245,7 +228,7 @@ namespace UnityEngine
                 if (c.Intersect(origin, dir, out float d, out Vector3 n) && d <= best)
                 {
                     best = d; found = true;
-                    hitInfo = new RaycastHit { collider = c, distance = d, point = origin + dir * d, normal = n };
+                    hitInfo = new RaycastHit { collider = c, point = origin + dir * d, normal = n };
                 }
             }
             return found;
@@ -261,7 +244,7 @@ namespace UnityEngine
             => Raycast(start, end - start, out hitInfo, Vector3.Distance(start, end), layerMask);
 
         /// <summary>Colliders whose bounds come within radius of the position.</summary>
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0)
         {
             List<Collider> found = new List<Collider>();
             foreach (Collider c in Colliders())
@@ -326,8 +309,8 @@ namespace UnityEngine
                         Rigidbody rb = mover.attachedRigidbody;
                         float into = Vector3.Dot(rb.velocity, normal);
                         if (into < 0) rb.velocity -= normal * into;
-                        Send(mover.gameObject, "OnCollisionEnter", new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = mover, otherCollider = other } } });
-                        Send(other.gameObject, "OnCollisionEnter", new Collision { collider = mover, contacts = new[] { new ContactPoint { point = point, normal = -normal, thisCollider = other, otherCollider = mover } } });
+                        Send(mover.gameObject, "OnCollisionEnter", new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = normal } } });
+                        Send(other.gameObject, "OnCollisionEnter", new Collision { collider = mover, contacts = new[] { new ContactPoint { point = point, normal = -normal } } });
                     }
                 }
             foreach ((Collider a, Collider b) in touching)

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Unity engine's rendering parts, which draw nothing here: Camera (field of view
  * and far clip plane), Renderer and MeshRenderer (enabled, material), Material with its texture
- * offsets, ParticleSystem (playing or not), Light, and the Mono-side parts of UnityEngine.UI.
+ * offsets, ParticleSystem (playing or not), and the engine's own UI namespace.
  */
 using System.Collections.Generic;
 
@@ -11,14 +11,11 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float farClipPlane = 1000f;
-        public float nearClipPlane = 0.3f;
-        public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
     public class Material : Object
     {
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        public Color color = Color.white;
         public void SetTextureOffset(string name, Vector2 offset) => offsets[name] = offset;
         public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
     }
@@ -28,7 +25,6 @@ namespace UnityEngine
         public bool enabled = true;
         Material ownMaterial;
         public Material material { get => ownMaterial ??= new Material(); set => ownMaterial = value; }
-        public Material sharedMaterial { get => material; set => material = value; }
     }
 
     public class MeshRenderer : Renderer { }
@@ -36,25 +32,13 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public bool playOnAwake = true;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Clear() { }
-    }
-
-    public class Light : Behaviour
-    {
-        public float intensity = 1f;
-        public float range = 10f;
-        public Color color = Color.white;
     }
 }
 
 namespace UnityEngine.UI
 {
     /// <summary>The engine's own UI kit; the scripts import its namespace but draw with NGUI.</summary>
-    public class Text : Behaviour
-    {
-        public string text;
-    }
+    public class Text : Behaviour { }
 }
