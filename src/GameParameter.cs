@@ -168,8 +168,8 @@ public class GameParameter : MonoBehaviour
             i_NextLevel = iCurentLevel;
         }
                     
-        // Uses iDifficulty as it currently stands, which the difficulty popup sets when the player
-        // changes it.
+        // Uses iDifficulty as it currently stands: Awake and LoadProgress take it from the player's
+        // slot, and the difficulty popup sets it when the player changes it.
         SetDifficultAdjustment();
         bGameFail = false;
         bGameWin = false;
@@ -177,6 +177,8 @@ public class GameParameter : MonoBehaviour
         iEnemyCounter = 0;
         iTotallSecrets = 0;
         iFoundSecrets = 0;
+        iFoundBonus = 0;
+        iTotallBonus = 0;
 
         b_KeyList[0] = false;
         b_KeyList[1] = false;
@@ -306,6 +308,7 @@ public class GameParameter : MonoBehaviour
         // save see the new slot.
         ProFile.str_ProFileData.iCurentPlayer = iCurentPlayer;
         ProFile.LoadCurentPlayer();
+        iDifficulty = ProFile.str_PlayerData.iDifficult;
         ProFile.SaveProFile();
     }
 

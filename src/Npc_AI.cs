@@ -746,11 +746,12 @@ public class Npc_AI : MonoBehaviour
 			break;
 		}
 
-		// After a win or a loss, every enemy that is not already returning, disabled or still
-		// buried walks home. Its animation is set to PATROL while the logic state becomes WIN.
+		// After a win or a loss, every enemy that is not already returning, disabled, still buried,
+		// dying or sinking walks home. Its animation is set to PATROL while the logic state becomes WIN.
 		if(GameParameter.instace.bGameFail || GameParameter.instace.bGameWin)
 		{
-			if(en_NpcAiState != enum_NpcAiState.NPC_AI_WIN && en_NpcAiState != enum_NpcAiState.NPC_AI_DISABLE && en_NpcAiState != enum_NpcAiState.NPC_AI_TRIGGER)
+			if(en_NpcAiState != enum_NpcAiState.NPC_AI_WIN && en_NpcAiState != enum_NpcAiState.NPC_AI_DISABLE && en_NpcAiState != enum_NpcAiState.NPC_AI_TRIGGER
+				&& en_NpcAiState != enum_NpcAiState.NPC_AI_DEATH && en_NpcAiState != enum_NpcAiState.NPC_AI_DEATH_FLY && en_NpcAiState != enum_NpcAiState.NPC_AI_DISAPPEAR)
 			{
 				en_NpcAiState = enum_NpcAiState.NPC_AI_PATROL;
 				m_EnemyManager.SetNpcAiAnimState(en_NpcAiState);

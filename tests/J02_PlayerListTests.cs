@@ -71,12 +71,16 @@ public class J02_PlayerListTests : MenuScene
     public void J3_ClickOnAnotherRowSwitchesPlayer()
     {
         Players("Ann", "Bob");
+        ProFile.str_ProFileData.strPlayerData[1].iDifficult = 0;
         GameRoot game = StartGame();
         Click(Row(game, 1));
 
         Assert.Equal("Bob", game.select.sPlaer_Name.text);
         Assert.False(Row(game, 1).GetComponent<UIButton>().isEnabled);
         Assert.True(Row(game, 0).GetComponent<UIButton>().isEnabled);
+        // the game starts at Bob's difficulty, easy
+        Click(Open(game.bar.transform, null, null, 0, enumOpenPanel.PANEL_START_GAME));
+        Assert.Equal((0.8f, 1.5f), (game.parameter.fAdjustment_Life, game.parameter.fAdjustment_Damage));
         StartProFile();
         Assert.Equal("Bob", ProFile.str_PlayerData.sPlayerName);
     }

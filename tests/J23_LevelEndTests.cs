@@ -1,7 +1,7 @@
 /*
  * J23, level end: the player reaches the NextLevelLoader (once), or presses F7 with Return; the
  * results panel shows the level's counts and play time, which is added to the player's total and
- * saved; on level 3 in demo mode the demo panel shows instead; NGUI_EndUpGame leaves the results.
+ * saved, and a level started again counts its bonuses afresh; on level 3 in demo mode the demo panel shows instead; NGUI_EndUpGame leaves the results.
  * J24, next level: NGUI_NextLevelLoader saves ammunition, life and armour and loads the next level,
  * or, for the demo's and the game's end, returns the player to level 2 in full health.
  */
@@ -39,6 +39,27 @@ public class J23_LevelEndTests : LevelScene
         Walk(0, 10);
         StartProFile();
         Assert.InRange(ProFile.str_ProFileData.strPlayerData[0].fTimeTotal, 3665, 3666);
+    }
+
+    [Fact]
+    public void J23_ALevelStartedAgainCountsOnlyItsOwnBonuses()
+    {
+        extra = l =>
+        {
+            Zone<NextLevelLoader>(10);
+            for (int i = 0; i < 3; i++)
+                PlayerScene.PickUp(enumLootType.LOOT_AMMO, p => { p.iNumAmmo = 5; p.transform.position = new Vector3(3 * i, 1, 1.5f); });
+        };
+        Play();
+        NGUI_OpenPanel start = Button<NGUI_OpenPanel>(game.bar.gameObject);
+        start.en_OpenPanelType = enumOpenPanel.PANEL_START_GAME;
+        Click(start);
+        Engine.Run(3);
+        Press(KeyCode.E);
+        Walk(0, 10);
+        NGUI_MenuResults results = game.bar.m_HudResultsPanel.GetComponent<NGUI_MenuResults>();
+
+        Assert.Equal("1/3", results.t_NumBonus.text + "/" + results.t_TotalBonus.text);
     }
 
     [Theory, InlineData(3, true, true), InlineData(2, true, false), InlineData(3, false, false)]

@@ -272,14 +272,16 @@ public class J31_EnemyTests : GameTest
     }
 
     [Fact]
-    public void J36_WhenTheGameIsWonEnemiesWalkHomeAndADisappearingOneSinks()
+    public void J36_WhenTheGameIsWonEnemiesWalkHomeAndDyingOrDisappearingOnesSink()
     {
-        StartGame();
-        Npc_AI ai = null, gone = null;
+        GameRoot g = StartGame();
+        Npc_AI ai = null, gone = null, dead = null;
         PlayerDemage player = Level(new Vector3(0, 0, 15), () =>
         {
             ai = Waiting(Vector3.zero);
             gone = Waiting(new Vector3(40, 0, 0));
+            dead = Waiting(new Vector3(-40, 0, 0), 1);
+            ef_DecalManager.instance.i_MaxEnemy = 0;
             NextLevelLoader end = GameScenes.Add<NextLevelLoader>("End", null);
             end.transform.position = new Vector3(0, 0, -40);
             end.gameObject.AddComponent<MeshRenderer>();
@@ -293,9 +295,15 @@ public class J31_EnemyTests : GameTest
         Engine.Run(3);
         Assert.True(gone == null);
         player.transform.position = new Vector3(0, 0, -40);
-        Engine.Run(1);
-        Assert.True(GameParameter.instace.bGameWin);
+        // shot dead as the game is won: counted, its collider off, its body handed on and sunk
+        dead.Box(enum_EnemyHitBoxesType.ENEMY_BOODY).GetDamage(200);
+        Assert.True(Until(() => GameParameter.instace.bGameWin, 1));
+        Engine.Frame();
         Assert.True(ai.Plays("walk"));
+        Engine.Run(1.2f);
+        Assert.Equal(1, g.parameter.iEnemyCounter);
+        Assert.False(dead.m_CurentCollider.enabled);
+        Assert.True(Until(() => dead == null, 8));
         Assert.True(Until(() => ai.Plays("idle_01") || ai.Plays("idle_02"), 5));
         Engine.Run(2);
         Assert.True(ai.transform.position.magnitude < 1);

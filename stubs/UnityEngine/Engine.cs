@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Unity engine's player loop, and the host's handle on it. Engine.Frame advances
- * one frame: input, Start and Update, fixed steps (FixedUpdate, rigidbodies, triggers and
- * collisions), the engine's own components (agents, animations), coroutines, then the destroys
+ * one frame: input, Start, fixed steps (FixedUpdate, rigidbodies, triggers and collisions),
+ * Update, the engine's own components (agents, animations), coroutines, then the destroys
  * that are due and a pending scene load. SceneManager.LoadScene keeps only the DontDestroyOnLoad
  * objects and hands the scene's index to Engine.SceneBuilder, the host's part that builds it.
  * Also here: Time, SceneManager, Application, Debug and Gizmos.
@@ -54,6 +54,13 @@ namespace UnityEngine
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
 
+            foreach (Behaviour b in LiveBehaviours())
+                if (!b.started && b.awoken && b.enabled && b.gameObject.activeInHierarchy)
+                {
+                    b.started = true;
+                    (b as MonoBehaviour)?.Call("Start");
+                }
+
             fixedAccumulator += Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f && Time.fixedDeltaTime > 0)
             {
@@ -62,12 +69,6 @@ namespace UnityEngine
                 Physics.Step(Time.fixedDeltaTime);
             }
 
-            foreach (Behaviour b in LiveBehaviours())
-                if (!b.started && b.awoken && b.enabled && b.gameObject.activeInHierarchy)
-                {
-                    b.started = true;
-                    (b as MonoBehaviour)?.Call("Start");
-                }
             Broadcast("Update");
             foreach (Behaviour b in LiveBehaviours())
                 if (b.enabled && b.gameObject.activeInHierarchy) b.EngineTick(Time.deltaTime);
