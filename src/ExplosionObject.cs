@@ -114,7 +114,7 @@ public class ExplosionObject : MonoBehaviour
         }
         else
         {
-            if ((!bIgnition) && (m_IgnitionEffect!=null))
+            if ((!bIgnition) && (!bExplode) && (m_IgnitionEffect!=null))
             {
                 bIgnition = true;
                 Instantiate(m_IgnitionEffect, transform.position, transform.rotation, transform);

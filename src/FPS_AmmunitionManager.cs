@@ -135,7 +135,7 @@ public class FPS_AmmunitionManager : MonoBehaviour
         {
             Ammunition_FX.volume = GameParameter.instace.fSoundVolume;
             Ammunition_FX.clip = s_ErrorGet_FX;
-            Ammunition_FX.PlayOneShot(Ammunition_FX.clip, Ammunition_FX.volume);
+            Ammunition_FX.PlayOneShot(Ammunition_FX.clip);
         }
     }
 

@@ -76,7 +76,7 @@ public class FPS_WeaponAudioFX : MonoBehaviour
             Weapon_FX.volume = GameParameter.instace.fSoundVolume;
             Weapon_FX.clip = s_Sound_FX[iCurentSound];
             // PlayOneShot layers this clip over anything already playing on the source.
-            Weapon_FX.PlayOneShot(Weapon_FX.clip, Weapon_FX.volume);
+            Weapon_FX.PlayOneShot(Weapon_FX.clip);
         }
     }
 }

@@ -60,7 +60,7 @@ public class FpsSteps : MonoBehaviour
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = GravelSteps[iCurentSound];
                     // PlayOneShot lets a new step start while the previous one is still sounding.
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
             case "Herbal":
@@ -68,7 +68,7 @@ public class FpsSteps : MonoBehaviour
                     iCurentSound = Random.Range(0, GrassSteps.Length);
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = GrassSteps[iCurentSound];
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
             case "Stone":
@@ -76,7 +76,7 @@ public class FpsSteps : MonoBehaviour
                     iCurentSound = Random.Range(0, StoneSteps.Length);
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = StoneSteps[iCurentSound];
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
             case "Wood":
@@ -84,7 +84,7 @@ public class FpsSteps : MonoBehaviour
                     iCurentSound = Random.Range(0, WoodSteps.Length);
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = WoodSteps[iCurentSound];
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
             case "Metal":
@@ -92,7 +92,7 @@ public class FpsSteps : MonoBehaviour
                     iCurentSound = Random.Range(0, MetalSteps.Length);
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = MetalSteps[iCurentSound];
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
             case "Gravel":
@@ -100,7 +100,7 @@ public class FpsSteps : MonoBehaviour
                     iCurentSound = Random.Range(0, GravelSteps.Length);
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = GravelSteps[iCurentSound];
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
             case "Sand":
@@ -108,7 +108,7 @@ public class FpsSteps : MonoBehaviour
                     iCurentSound = Random.Range(0, SandSteps.Length);
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = SandSteps[iCurentSound];
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
             default:
@@ -116,7 +116,7 @@ public class FpsSteps : MonoBehaviour
                     iCurentSound = Random.Range(0, StoneSteps.Length);
                     FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
                     FootSteps_FX.clip = StoneSteps[iCurentSound];
-                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+                    FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
                     break;
                 }
         }
@@ -132,7 +132,7 @@ public class FpsSteps : MonoBehaviour
         iCurentSound = Random.Range(0, JumpSound.Length);
         FootSteps_FX.volume = GameParameter.instace.fSoundVolume;
         FootSteps_FX.clip = JumpSound[iCurentSound];
-        FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+        FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ public class FpsSteps : MonoBehaviour
         iCurentSound = Random.Range(0, JumpSound.Length);
         FootSteps_FX.volume = GameParameter.instace.fSoundVolume;       
         FootSteps_FX.clip = BodyFall[0];
-        FootSteps_FX.PlayOneShot(FootSteps_FX.clip, FootSteps_FX.volume);
+        FootSteps_FX.PlayOneShot(FootSteps_FX.clip);
     }
     #endregion
 }

@@ -116,6 +116,7 @@ public class GameParameter : MonoBehaviour
             resolutions = Screen.resolutions;
             QualitySettings.antiAliasing = ProFile.str_ProFileData.OPTONS_iAntiAliasing;
             iDifficulty = ProFile.str_PlayerData.iDifficult;
+            SetDifficultAdjustment();
         }
         else
         {

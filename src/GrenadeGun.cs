@@ -24,9 +24,9 @@ public class GrenadeGun : MonoBehaviour {
 		m_Rigidbody =  GetComponent<Rigidbody>();
 		if(bImpulsMode){
 		Vector3 v_imp=new Vector3(0,0,f_Z_impuls);
-		// ForceMode.Acceleration ignores mass, while the else branch uses the default
+		// ForceMode.VelocityChange ignores mass, while the else branch uses the default
 		// mass-dependent force and keeps pushing in Update.
-		m_Rigidbody.AddRelativeForce(v_imp, ForceMode.Acceleration);
+		m_Rigidbody.AddRelativeForce(v_imp, ForceMode.VelocityChange);
 		}else{
 		m_Rigidbody.AddRelativeForce(0,0,f_Z_impuls);
 		}

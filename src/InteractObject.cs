@@ -136,7 +136,7 @@ public class InteractObject : MonoBehaviour {
 				{
 					m_ObjectSound.clip=s_LockSound;
 					m_ObjectSound.volume=GameParameter.instace.fSoundVolume;
-					m_ObjectSound.PlayOneShot(m_ObjectSound.clip,m_ObjectSound.volume);
+					m_ObjectSound.PlayOneShot(m_ObjectSound.clip);
 				}
 			}
 			else
@@ -201,7 +201,7 @@ public class InteractObject : MonoBehaviour {
 				{
 					m_ObjectSound.clip=s_OpenSound;
 					m_ObjectSound.volume=GameParameter.instace.fSoundVolume;
-					m_ObjectSound.PlayOneShot(m_ObjectSound.clip,m_ObjectSound.volume);
+					m_ObjectSound.PlayOneShot(m_ObjectSound.clip);
 				}
 				
 				//** Set open true
@@ -255,7 +255,7 @@ public class InteractObject : MonoBehaviour {
 				{
 					m_ObjectSound.clip=s_CloseSound;
 					m_ObjectSound.volume=GameParameter.instace.fSoundVolume;
-					m_ObjectSound.PlayOneShot(m_ObjectSound.clip,m_ObjectSound.volume);
+					m_ObjectSound.PlayOneShot(m_ObjectSound.clip);
 				}
 			}
 		}
@@ -287,7 +287,7 @@ public class InteractObject : MonoBehaviour {
 				{
 					m_ObjectSound.clip=s_UnLockSound;
 					m_ObjectSound.volume=GameParameter.instace.fSoundVolume;
-					m_ObjectSound.PlayOneShot(m_ObjectSound.clip,m_ObjectSound.volume);
+					m_ObjectSound.PlayOneShot(m_ObjectSound.clip);
 				}
 			}
 		}

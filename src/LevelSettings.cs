@@ -160,11 +160,11 @@ public class LevelSettings : MonoBehaviour {
 			{
 				//** Play some custom audio clip
 				int m_ClipNumber=Random.Range(0,i_Leinght);
-				if (SoundClip[m_ClipNumber] != null)
+				if (SoundClip[m_ClipNumber] != null && m_LevelSoundFxSource != null)
 				{
 					m_LevelSoundFxSource.volume=GameParameter.instace.fSoundVolume;	
 					m_LevelSoundFxSource.clip=SoundClip[m_ClipNumber];
-					m_LevelSoundFxSource.PlayOneShot(m_LevelSoundFxSource.clip,m_LevelSoundFxSource.volume);
+					m_LevelSoundFxSource.PlayOneShot(m_LevelSoundFxSource.clip);
 				}
 				
 				//** Set new delay

@@ -51,16 +51,16 @@ public class NGUI_PopUp_Resolution : MonoBehaviour
     void ItemsIndex(string s_CurentString)
     {
         string sRetString;
-        for (int i = 0; i < iListCount; i++)
+        for (int i = 0; i < resolutions.Length; i++)
         {
             // Matching compares text, so sizes listed more than once (for example at several
             // refresh rates) resolve to the first match. The loop exits early by setting i to
-            // iListCount.
+            // resolutions.Length.
             sRetString = resolutions[i].width + "x" + resolutions[i].height;
             if (sRetString == s_CurentString)
             {
                 index = i;
-                i = iListCount;
+                i = resolutions.Length;
             }
         }
     }

@@ -756,6 +756,8 @@ public class Npc_AI : MonoBehaviour
 				en_NpcAiState = enum_NpcAiState.NPC_AI_PATROL;
 				m_EnemyManager.SetNpcAiAnimState(en_NpcAiState);
 				en_NpcAiState = enum_NpcAiState.NPC_AI_WIN;
+				bFreezeAgent = false;
+				SetFreezeAgentState(bFreezeAgent);
 				SetNavMeshSpeed(en_NpcAiState);
 				MoveToward(vStartPosition);
 			}
@@ -1056,7 +1058,7 @@ public class Npc_AI : MonoBehaviour
 		Debug.Log(fCurentDamage.ToString());
 
 		//*** Death
-		if(fLifePoints < 0)
+		if(fLifePoints <= 0)
 		{
 			// bDead makes SetDeath run once, and further hits after death return false.
 			if(!bDead)
@@ -1260,7 +1262,7 @@ public class Npc_AI : MonoBehaviour
 			Gizmos.DrawWireSphere(transform.position, fVisibilityRange);
 			float Vcos = Mathf.Acos(fFieldOfView);
 			Vcos = Vcos*(180/Mathf.PI);
-			Gizmos.DrawFrustum(transform.position, Vcos*2, fLookAroundRange, 1, 1);
+			Gizmos.DrawFrustum(transform.position, Vcos*2, fVisibilityRange, 1, 1);
 		}
 
 		if(drawFullDetection)

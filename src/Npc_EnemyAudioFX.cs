@@ -122,7 +122,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			Enemy_Hit_FX.clip  =  s_Hit_FX[iCurentSound];
 			// PlayOneShot layers this clip over anything already playing on the source instead of
 			// cutting it off.
-			Enemy_Hit_FX.PlayOneShot(Enemy_Hit_FX.clip,Enemy_Hit_FX.volume);
+			Enemy_Hit_FX.PlayOneShot(Enemy_Hit_FX.clip);
 		}
 	}
 	
@@ -134,7 +134,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			// Footsteps go through the hit source, not the activity source.
 			Enemy_Hit_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Hit_FX.clip  =  s_FootSteps_FX[iCurentSound];
-			Enemy_Hit_FX.PlayOneShot(Enemy_Hit_FX.clip,Enemy_Hit_FX.volume);
+			Enemy_Hit_FX.PlayOneShot(Enemy_Hit_FX.clip);
 		}
 	}
 	
@@ -145,7 +145,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumIdleFx);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_Idle_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 		}
 	}
 	
@@ -156,7 +156,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumDigOut_FX);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_DigOut_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 		}
 	}
 	public void PlayAngry_FX()
@@ -166,7 +166,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumAngry_FX);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_Angry_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 		}
 	}
 	
@@ -177,7 +177,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumAttack_FX);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_Attack_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 		}
 	}
 	
@@ -188,7 +188,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumFarShot_FX);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_FarShot_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 		}
 	}
 	
@@ -199,7 +199,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumLashOut_FX);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_LashOut_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 		}
 	}
 	public void PlayHowl_FX()
@@ -209,7 +209,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumHowl_FX);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_Howl_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 			Debug.Log("PlayHowl_FX");
 		}
 	}
@@ -221,7 +221,7 @@ public class Npc_EnemyAudioFX : MonoBehaviour {
 			iCurentSound = Random.Range(0, iNumDeath_FX);
 			Enemy_Activity_FX.volume = GameParameter.instace.fSoundVolume;
 			Enemy_Activity_FX.clip  =  s_Death_FX[iCurentSound];
-			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip,Enemy_Activity_FX.volume);
+			Enemy_Activity_FX.PlayOneShot(Enemy_Activity_FX.clip);
 		}
 	}
 

@@ -55,7 +55,7 @@ public class Npc_EnemyCutScenes : MonoBehaviour
 		{
 			CutScenes_FX.volume = GameParameter.instace.fSoundVolume;
 			CutScenes_FX.clip  =  cut_scene_01.a_Clip;
-			CutScenes_FX.PlayOneShot(CutScenes_FX.clip,CutScenes_FX.volume);
+			CutScenes_FX.PlayOneShot(CutScenes_FX.clip);
 
 			if( cut_scene_01.m_Sfx != null)
 			{
@@ -86,7 +86,7 @@ public class Npc_EnemyCutScenes : MonoBehaviour
 				{
 					CutScenes_FX.volume = GameParameter.instace.fSoundVolume;
 					CutScenes_FX.clip  =  cut_scene_02.a_Clip;
-					CutScenes_FX.PlayOneShot(CutScenes_FX.clip,CutScenes_FX.volume);
+					CutScenes_FX.PlayOneShot(CutScenes_FX.clip);
 
 					if( cut_scene_02.m_Sfx != null)
 					{
@@ -115,7 +115,7 @@ public class Npc_EnemyCutScenes : MonoBehaviour
 				{
 					CutScenes_FX.volume = GameParameter.instace.fSoundVolume;
 					CutScenes_FX.clip  =  cut_scene_03.a_Clip;
-					CutScenes_FX.PlayOneShot(CutScenes_FX.clip,CutScenes_FX.volume);
+					CutScenes_FX.PlayOneShot(CutScenes_FX.clip);
 					}
 				// The third scene's effect spawns even when no sound is played, unlike the first
 				// two scenes.

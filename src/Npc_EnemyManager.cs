@@ -5,7 +5,8 @@
  * handler is stored in animationState and polled every frame by Update. One-shot handlers watch
  * their clip's normalized time and, once it passes fMainIdleLenghtTime_01, either chain to a new
  * random idle or set a bFreeFor* flag back to true. Those flags are cleared when an action starts,
- * so repeat requests for the same action are ignored until its clip has nearly finished.
+ * so repeat requests for the same action are ignored until its clip has nearly finished or another
+ * clip takes its place.
  */
 using UnityEngine;
 
@@ -109,8 +110,8 @@ public class Npc_EnemyManager : MonoBehaviour
 
     /// <summary>
     /// Gate flags: each is set false when its action starts and back to true by the matching
-    /// handler once the clip passes the threshold; SetNpcAiAnimState ignores the action while its
-    /// flag is false.
+    /// handler once the clip passes the threshold, or by the next clip that replaces it;
+    /// SetNpcAiAnimState ignores the action while its flag is false.
     /// </summary>
     public bool bFreeForGetDemage = true;
     public bool bFreeForAttack = true;
@@ -443,6 +444,7 @@ public class Npc_EnemyManager : MonoBehaviour
                 {
                     SetAnimation(far_attack_01);
                     SetAnimatioHandle(Far_attack_01);
+                    bFreeForFarAttack = false;
                     m_EnemyAudioFX.PlayFarShot_FX();
                 }
                 break;
@@ -525,6 +527,7 @@ public class Npc_EnemyManager : MonoBehaviour
     /// </summary>
     public void SetRandomIdle()
     {
+        bFreeForAttack = bFreeForFarAttack = bFreeForGetDemage = true;
         switch (UnityEngine.Random.Range(0, 2))
         {
             case 0:
@@ -547,7 +550,8 @@ public class Npc_EnemyManager : MonoBehaviour
     public void SetGetDemage()
     {
         // Cleared before the pick, so further hits are ignored until Get_demage_01 or
-        // Get_demage_02 reports the reaction finished.
+        // Get_demage_02 reports the reaction finished. An attack it cuts short is free again.
+        bFreeForAttack = bFreeForFarAttack = true;
         bFreeForGetDemage = false;
         switch (UnityEngine.Random.Range(0, 2))
         {
@@ -569,6 +573,7 @@ public class Npc_EnemyManager : MonoBehaviour
 
     public void SetRandomAttack()
     {
+        bFreeForGetDemage = bFreeForFarAttack = true;
         bFreeForAttack = false;
 
         // Worked draw: with howls off the range is 0 to 1, both real attacks; with howls on and
@@ -656,12 +661,13 @@ public class Npc_EnemyManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts a clip at its configured speed and clears the handler, so callers that need per-frame
-    /// checks must follow up with SetAnimatioHandle.
+    /// Starts a clip at its configured speed, frees the gates of the clip it replaces and clears the
+    /// handler, so callers that need per-frame checks must follow up with SetAnimatioHandle.
     /// </summary>
     public void SetAnimation(AnimationSet CurAnimSet)
     {
         Debug.Log(CurAnimSet.s_AnimationName);
+        bFreeForAttack = bFreeForFarAttack = bFreeForGetDemage = true;
         m_Animation.CrossFade(CurAnimSet.s_AnimationName, f_CrossFadeTime);
         m_Animation[CurAnimSet.s_AnimationName].speed = CurAnimSet.speedAnimation;
         animationState = null;

@@ -99,14 +99,14 @@ public class PlayerDemage : MonoBehaviour
     {
         Body_FX.volume = GameParameter.instace.fSoundVolume;
         Body_FX.clip = BodyFall[0];
-        Body_FX.PlayOneShot(Body_FX.clip, Body_FX.volume);
+        Body_FX.PlayOneShot(Body_FX.clip);
     }
 
     void SetBodyDead()
     {
         BodyDead_FX.volume = GameParameter.instace.fSoundVolume;
         BodyDead_FX.clip = BodyFall[1];
-        BodyDead_FX.PlayOneShot(BodyDead_FX.clip, BodyDead_FX.volume);
+        BodyDead_FX.PlayOneShot(BodyDead_FX.clip);
     }
 
     void SetBodyhit()
@@ -114,7 +114,7 @@ public class PlayerDemage : MonoBehaviour
         iCurentSound = Random.Range(0, BodyHit.Length);
         Body_FX.volume = GameParameter.instace.fSoundVolume;
         Body_FX.clip = BodyHit[iCurentSound];
-        Body_FX.PlayOneShot(Body_FX.clip, Body_FX.volume);
+        Body_FX.PlayOneShot(Body_FX.clip);
     }
     #endregion
 }

@@ -17,7 +17,7 @@ public static class ProFile
 	/// <summary>
 	/// Sets the length of the slot array and the number of slot records the binary file reads and
 	/// writes. Raising it makes a file written with the old count end before the loop does, and
-	/// ReadInt32 or ReadString then throws EndOfStreamException. Static field initializers run
+	/// ReadInt32 or ReadString then throws EndOfStreamException, which ends the load there. Static field initializers run
 	/// before the static constructor body, so this value is already set when the array is created.
 	/// </summary>
 	private static int NUM_SAVE_BLOOKS=8;//количество ячеек под сохранение игроков
@@ -197,8 +197,8 @@ public static class ProFile
 		// LoadCurentPlayer, so this early copy is replaced once storage has been read.
 		LoadCurentPlayer();
 		// Reads storage over the defaults. On a first run nothing is found, so the chosen backend
-		// writes the defaults out, and storage always holds a complete record once the constructor
-		// returns.
+		// writes the defaults out, and storage holds a complete record once the constructor returns,
+		// unless the file was cut short.
 		LoadProFile();
 		
 	}
@@ -455,7 +455,9 @@ public static class ProFile
 		{
 			// FileMode.Open requires an existing file; the Exists check above sends the first-run
 			// case to the else branch.
-			BinaryReader br = new BinaryReader(File.Open(sCurentPat,FileMode.Open));
+			using BinaryReader br = new BinaryReader(File.Open(sCurentPat,FileMode.Open));
+			try
+			{
 		
 			// The header is eight 4-byte ints followed by seven 8-byte doubles, 88 bytes in all,
 			// before the first slot.
@@ -475,8 +477,8 @@ public static class ProFile
 			str_ProFileData.OPTONS_Rezerv_03			=br.ReadDouble();	
 			str_ProFileData.OPTONS_Rezerv_04			=br.ReadDouble();	
 														
-			// A file cut short makes a read throw EndOfStreamException partway through, leaving
-			// the header and any earlier slots already overwritten in memory.
+			// A file cut short makes a read throw EndOfStreamException partway through; the fields
+			// read before it keep their loaded values and the rest keep the defaults.
 			for (int i=0;i< NUM_SAVE_BLOOKS;i++)
 			{
 				// Strings are read as BinaryWriter wrote them: a 7-bit encoded length, then UTF-8
@@ -549,6 +551,11 @@ public static class ProFile
 				str_ProFileData.strPlayerData[i].iShowHelpful_09		=br.ReadInt32();
 				str_ProFileData.strPlayerData[i].iShowHelpful_10		=br.ReadInt32();				
 			}			
+			}
+			catch (EndOfStreamException)
+			{
+				// The next save writes the whole record again.
+			}
 			// Copies the current slot while the reader is still open; the order relative to Close
 			// does not matter, since the copy only touches memory.
 			LoadCurentPlayer();
@@ -590,7 +597,7 @@ public static class ProFile
 		
 			// FileMode.Create replaces an existing file, so each save rewrites all eight slots,
 			// not only the current one.
-			BinaryWriter bw = new BinaryWriter(File.Open(sCurentPat,FileMode.Create));
+			using BinaryWriter bw = new BinaryWriter(File.Open(sCurentPat,FileMode.Create));
 			bw.Write(str_ProFileData.iUseCurentProfile);			
 			bw.Write(str_ProFileData.iCurentPlayer);			
 			bw.Write(str_ProFileData.OPTONS_iAntiAliasing);			

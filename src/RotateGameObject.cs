@@ -1,6 +1,6 @@
 /*
  * Spins the object each fixed step, in degrees per second about the world axes. In local mode it
- * turns only by rot_speed_x.
+ * turns only by rot_speed_x, about its own up axis.
  */
 using UnityEngine;
 
@@ -18,7 +18,7 @@ public class RotateGameObject : MonoBehaviour {
 
 	void FixedUpdate () {
 		if(local){
-			transform.Rotate(transform.up,Time.fixedDeltaTime*rot_speed_x, Space.Self);
+			transform.Rotate(Vector3.up,Time.fixedDeltaTime*rot_speed_x, Space.Self);
 		}else{
 			transform.Rotate(Time.fixedDeltaTime*new Vector3(rot_speed_x,rot_speed_y,rot_speed_z), Space.World);
 		}

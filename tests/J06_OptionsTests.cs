@@ -66,6 +66,8 @@ public class J06_OptionsTests : MenuScene
         popup.value = "1280x720";
         Assert.Equal((1280, 720, false), (Screen.width, Screen.height, Screen.fullScreen));
         Assert.Equal("1280x720", resolution.l_CurentResolution.text);
+        popup.value = "";
+        Assert.Equal((1280, 720, false), (Screen.width, Screen.height, Screen.fullScreen));
         Click(optionsClose);
         StartProFile();
         Assert.Equal(4, ProFile.str_ProFileData.OPTONS_iAntiAliasing);

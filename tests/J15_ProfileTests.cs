@@ -1,7 +1,9 @@
 /*
  * J15, keep the profile: the binary file and the PlayerPrefs keys round-trip what ProFile says
- * they hold, and the working copy of the current slot moves as its comments say.
+ * they hold, a file cut short gives what it holds, and the working copy of the current slot moves
+ * as its comments say.
  */
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +28,21 @@ public class J15_ProfileTests : GameTest
         Assert.Equal(1234.5678, ProFile.str_PlayerData.fTimeTotal);
         Assert.Equal(42, ProFile.str_ProFileData.strPlayerData[7].iAmmo_19);
         Assert.Equal("Player_6", ProFile.str_ProFileData.strPlayerData[6].sPlayerName);
+    }
+
+    [Fact]
+    public void J15_AFileCutShortKeepsWhatItHolds()
+    {
+        ProFile.str_ProFileData.OPTONS_dSoundVol = 0.25;
+        ProFile.str_ProFileData.strPlayerData[0].sPlayerName = "Ann";
+        ProFile.SaveProFile();
+        using (FileStream file = File.Open(ProfilePath, FileMode.Open)) file.SetLength(1000);
+
+        StartProFile();
+
+        Assert.Equal(0.25, ProFile.str_ProFileData.OPTONS_dSoundVol);
+        Assert.Equal("Ann", ProFile.str_PlayerData.sPlayerName);
+        Assert.Equal("Player_7", ProFile.str_ProFileData.strPlayerData[7].sPlayerName);
     }
 
     [Fact]

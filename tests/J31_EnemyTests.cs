@@ -214,7 +214,7 @@ public class J31_EnemyTests : GameTest
         Npc_EnemyHitBoxes body = ai.Box(enum_EnemyHitBoxesType.ENEMY_BOODY);
         AudioSource hits = ai.m_EnemyManager.m_EnemyAudioFX.Enemy_Hit_FX;
         body.GetDamage(1);
-        Assert.Single(hits.record);
+        Assert.Equal(0.6f, Assert.Single(hits.record).volume);
         Assert.True(Until(() => ai.Plays("run"), 2));
         body.GetDamage(1);
         body.GetDamage(1);

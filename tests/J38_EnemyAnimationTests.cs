@@ -1,7 +1,8 @@
 /*
  * J38, other enemy animation: Npc_EnemyAnimator's calls (random idles that chain, hit, attack, far
- * attack and death-walk clips that set and release their flags, show-up marking the intro done) and
- * Npc_EnemyCutScenes playing its three clips in turn with their sounds and effects, then stopping.
+ * attack and death-walk clips that set and release their flags, show-up marking the intro done),
+ * Npc_EnemyManager freeing an action's gate when another clip cuts it short, and Npc_EnemyCutScenes
+ * playing its three clips in turn with their sounds and effects at the sound volume, then stopping.
  */
 using UnityEngine;
 using Xunit;
@@ -44,6 +45,29 @@ public class J38_EnemyAnimationTests : GameTest
     }
 
     [Fact]
+    public void J38_ManagerClipCutShortByAnotherFreesItsGate()
+    {
+        StartGame();
+        Npc_AI ai = Enemy(Vector3.zero);
+        ai.enabled = false;
+        ai.gameObject.SetActive(true);
+        Engine.Frame();
+        Npc_EnemyManager m = ai.m_EnemyManager;
+        AudioSource hits = m.m_EnemyAudioFX.Enemy_Hit_FX;
+        m.SetNpcAiAnimState(enum_NpcAiState.NPC_AI_ATTACK);
+        m.SetNpcAiAnimState(enum_NpcAiState.NPC_AI_GET_DAMAGE);
+        Engine.Run(1.2f);
+        m.SetNpcAiAnimState(enum_NpcAiState.NPC_AI_ATTACK);
+        Assert.True(ai.Plays("attack_01") || ai.Plays("attack_02"));
+        Engine.Run(1.2f);
+        m.SetNpcAiAnimState(enum_NpcAiState.NPC_AI_GET_DAMAGE);
+        m.SetNpcAiAnimState(enum_NpcAiState.NPC_AI_HUNT_RUN);
+        Engine.Frame();
+        m.SetNpcAiAnimState(enum_NpcAiState.NPC_AI_GET_DAMAGE);
+        Assert.Equal(3, hits.record.Count);
+    }
+
+    [Fact]
     public void J38_CutScenesPlayInTurnWithSoundsAndEffectsThenStop()
     {
         StartGame();
@@ -68,6 +92,7 @@ public class J38_EnemyAnimationTests : GameTest
         Assert.True(anim.IsPlaying("cut_1"));
         Engine.Run(2);
         Assert.Equal(new[] { "sound_0", "sound_1", "sound_2" }, sound.Sounds());
+        Assert.All(sound.record, r => Assert.Equal(0.6f, r.volume));
         for (int i = 0; i < 3; i++) Assert.NotNull(GameObject.Find("sfx_" + i));
         Assert.False(anim.isPlaying);
     }

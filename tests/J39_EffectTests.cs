@@ -1,6 +1,6 @@
 /*
  * J39, effects in a level: DestroyEffect removes its object after its time, RotateGameObject spins
- * per second, bloodUvscroller steps its texture offsets and goes at 1, randompitch plays once at a
+ * per second, in local mode about its own up axis, bloodUvscroller steps its texture offsets and goes at 1, randompitch plays once at a
  * pitch in range, UntieParticleList outlives its parent and goes later.
  * J40, footsteps and bob: FpsSteps plays a clip of the surface's set by tag (unknown: stone), jump
  * and body-fall clips, at the sound volume; LerpControlledBob's cycle, run as a coroutine of the
@@ -17,7 +17,7 @@ public class J39_EffectTests : LevelScene
     public void J39_EffectsRunTheirCourse()
     {
         GameObject smoke = null, grenade = null;
-        RotateGameObject fan = null;
+        RotateGameObject fan = null, tilted = null;
         bloodUvscroller blood = null;
         randompitch splash = null;
         UntieParticleList trail = null;
@@ -27,6 +27,10 @@ public class J39_EffectTests : LevelScene
             smoke.AddComponent<DestroyEffect>().f_time = 1f;
             fan = GameScenes.Add<RotateGameObject>("Fan", l);
             fan.rot_speed_y = 90f;
+            tilted = GameScenes.Add<RotateGameObject>("Tilted", l);
+            tilted.transform.rotation = Quaternion.Euler(0, 0, 90);
+            tilted.local = true;
+            tilted.rot_speed_x = 90f;
             blood = GameScenes.Add<bloodUvscroller>("Blood", l);
             blood.gameObject.AddComponent<MeshRenderer>();
             blood.UVoffsetrate = new Vector2(0.1f, 0.05f);
@@ -38,7 +42,7 @@ public class J39_EffectTests : LevelScene
             trail = GameScenes.Add<UntieParticleList>("Trail", grenade.transform);
         };
         Play(2, 0.5f);
-        Vector3 facing = fan.transform.forward;
+        Vector3 facing = fan.transform.forward, tiltedFacing = tilted.transform.forward, tiltedUp = tilted.transform.up;
         Vector2 offset = blood.GetComponent<Renderer>().material.GetTextureOffset("_BumpMap");
         Assert.InRange(offset.x, 0.3f, 0.6f);
         Assert.Equal(offset, blood.GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
@@ -51,6 +55,8 @@ public class J39_EffectTests : LevelScene
         Engine.Run(1f);
 
         Assert.True(Vector3.Distance(Quaternion.Euler(0, 90, 0) * facing, fan.transform.forward) < 1e-3f);
+        Assert.True(Vector3.Distance(tiltedUp, tilted.transform.up) < 1e-3f);
+        Assert.True(Vector3.Distance(Quaternion.AngleAxis(90, tiltedUp) * tiltedFacing, tilted.transform.forward) < 1e-3f);
         Assert.False(smoke);
         Assert.False(blood);
         Assert.False(grenade);

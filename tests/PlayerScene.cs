@@ -58,7 +58,7 @@ public class PlayerScene
         grenade = Solid("Grenade", null, Vector3.zero, 0, false);
         grenade.GetComponent<BoxCollider>().size = Vector3.one * 0.2f;
         GrenadeGun gun = grenade.AddComponent<GrenadeGun>();
-        gun.f_Z_impuls = 1000f;
+        gun.f_Z_impuls = 20f;
         gun.fExplosionDemage = 50f;
         gun.m_Explosion = Engine.Prefab(GameScenes.Make("Blast", null, false));
         gun.m_UntieParticleList = GameScenes.Add<UntieParticleList>("Trail", grenade.transform);
