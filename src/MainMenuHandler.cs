@@ -5,10 +5,6 @@ using UnityEngine;
 
 public class MainMenuHandler : MonoBehaviour
 {
-	public MainMenuHandler()
-	{
-	}
-	
 	void Start()
 	{
 		GameBarManager.instance.SetMainMenu();

@@ -5,10 +5,6 @@ using UnityEngine;
 
 public class NGUI_ApplicationQuit : MonoBehaviour
 {
-	public NGUI_ApplicationQuit()
-	{
-	}
-	
 	void OnClick()
 	{
 		Application.Quit();

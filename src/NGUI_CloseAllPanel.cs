@@ -17,9 +17,8 @@ public class NGUI_CloseAllPanel : MonoBehaviour
 	{
 		// FindGameObjectsWithTag only returns active objects, so panels that are already hidden
 		// are left alone.
-		GameObject[] arr = GameObject.FindGameObjectsWithTag("InGameMenu");
-		foreach (GameObject g in arr) {
-		    NGUITools.SetActive(g, false);
+		foreach (GameObject menuPanel in GameObject.FindGameObjectsWithTag("InGameMenu")) {
+		    NGUITools.SetActive(menuPanel, false);
 		}
 		if (OpenMenuPanel_01 != null) {
 			NGUITools.SetActive(OpenMenuPanel_01, true);

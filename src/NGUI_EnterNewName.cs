@@ -49,8 +49,8 @@ public class NGUI_EnterNewName : MonoBehaviour
                 ProFile.str_PlayerData.sPlayerName = uiLabel_Name.text;
                 ProFile.str_PlayerData.iUseCurentSlot = 1;
 
-                // This is an empty string, so both the label and the input field are cleared.
-                uiLabel_Name.text = new string(' ', 0);
+                // Both the label and the input field are cleared.
+                uiLabel_Name.text = "";
                 m_UIInput.value = uiLabel_Name.text;
 
                 GameParameter.instace.SaveProgress();

@@ -65,14 +65,14 @@ public class NGUI_Help : MonoBehaviour
 		// iDirect == 1 =>> NEXT;
 		// iDirect == 0 =>> PREV;
 
-		int i = 0;
+		int iLastPage = 0;
 		if (iDirect > 0) {
 			iNextPage ++;
 			// Next stops at the last index and previous at 0; with 3 pages, iNextPage stays within
 			// 0 to 2.
-			i = iNumPageList - 1;
-			if (iNextPage > i) {
-				iNextPage = i;
+			iLastPage = iNumPageList - 1;
+			if (iNextPage > iLastPage) {
+				iNextPage = iLastPage;
 			}
 		} else {
 			iNextPage --;

@@ -5,17 +5,17 @@ using UnityEngine;
 
 public class NGUI_OptionsSensitivity : MonoBehaviour
 {
-    UISlider _Volumeslider;
+    UISlider _Slider;
     // Use this for initialization
     void Start()
     {
-        _Volumeslider = gameObject.GetComponent<UISlider>();
+        _Slider = gameObject.GetComponent<UISlider>();
         // Dividing by 36 maps the stored value onto the slider, so a stored 18 shows as 0.5.
-        _Volumeslider.value = (float)ProFile.str_ProFileData.OPTONS_Sensitivity / 36;
+        _Slider.value = (float)ProFile.str_ProFileData.OPTONS_Sensitivity / 36;
     }
 
     public void OnValueChange()
     {
-        ProFile.str_ProFileData.OPTONS_Sensitivity = _Volumeslider.value * 36;
+        ProFile.str_ProFileData.OPTONS_Sensitivity = _Slider.value * 36;
     }
 }

@@ -8,21 +8,21 @@ using UnityEngine;
 
 public class NGUI_Togle : MonoBehaviour
 {
-    UIToggle _TogleFullScreen;
+    UIToggle _Togle;
     bool b_ToggleState;
     public enumToggleType en_ToggleType;
 
     // Use this for initialization
     void Start ()
     {
-        _TogleFullScreen = gameObject.GetComponent<UIToggle>();
+        _Togle = gameObject.GetComponent<UIToggle>();
         SetToggle();
     }
     void OnEnable()
     {
         // The first OnEnable runs before Start, when the UIToggle is not yet fetched, so the null
         // check defers that first sync to Start.
-        if (_TogleFullScreen != null)
+        if (_Togle != null)
         {
             SetToggle();
         }
@@ -30,7 +30,7 @@ public class NGUI_Togle : MonoBehaviour
 
     public void OnValueChange()
     {
-        if (_TogleFullScreen.value)
+        if (_Togle.value)
         {
             b_ToggleState = true;
         }
@@ -95,13 +95,13 @@ public class NGUI_Togle : MonoBehaviour
         {
             // UIToggle.Start is called first so the toggle is initialized before its state is
             // forced with Set.
-            _TogleFullScreen.Start();
-            _TogleFullScreen.Set(true, true);
+            _Togle.Start();
+            _Togle.Set(true, true);
         }
         else
         {
-            _TogleFullScreen.Start();
-            _TogleFullScreen.Set(false, true);
+            _Togle.Start();
+            _Togle.Set(false, true);
         }
     }
 }
