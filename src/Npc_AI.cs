@@ -650,7 +650,7 @@ public class Npc_AI : MonoBehaviour
 							m_EnemyManager.SetNpcAiAnimState(en_NpcAiState);
 							if(m_DigOut_Sfx != null)
 							{
-							 GameObject DigOutFx = Instantiate(m_DigOut_Sfx, transform.position, Quaternion.identity) as GameObject;
+							 Instantiate(m_DigOut_Sfx, transform.position, Quaternion.identity);
 							}
 						}
 					}
@@ -664,7 +664,7 @@ public class Npc_AI : MonoBehaviour
 					m_EnemyManager.SetNpcAiAnimState(en_NpcAiState);
 					if(m_DigOut_Sfx != null)
 					{
-						GameObject DigOutFx = Instantiate(m_DigOut_Sfx, transform.position, Quaternion.identity) as GameObject;
+						Instantiate(m_DigOut_Sfx, transform.position, Quaternion.identity);
 					}
 				}
 				break;
@@ -1041,8 +1041,8 @@ public class Npc_AI : MonoBehaviour
 		// Time to reach the player at the current speed, used to spread the descent. For example,
 		// 20 units at speed 10 takes 2 seconds, and a height of 3 then falls at 1.5 units per
 		// second, or 1.8 after the 20 percent margin.
-		float fPower = fCurentDistance/fCurentMoveSpeed;
-		f_ChangeHeightSpeed = m_EnemyManager.transform.localPosition.y/fPower;
+		float fTimeToPlayer = fCurentDistance/fCurentMoveSpeed;
+		f_ChangeHeightSpeed = m_EnemyManager.transform.localPosition.y/fTimeToPlayer;
 		f_ChangeHeightSpeed *= 1.2f;
 	}
 
@@ -1251,18 +1251,18 @@ public class Npc_AI : MonoBehaviour
 			Gizmos.DrawWireSphere(transform.position, fLookAroundRange);
 			// Turns the cosine threshold back into a half-angle in degrees. It is doubled because
 			// DrawFrustum takes the full field of view.
-			float Vcos = Mathf.Acos(fLookAroundField);
-			Vcos = Vcos*(180/Mathf.PI);
-			Gizmos.DrawFrustum(transform.position, Vcos*2, fLookAroundRange, 1, 1);
+			float fHalfAngle = Mathf.Acos(fLookAroundField);
+			fHalfAngle = fHalfAngle*(180/Mathf.PI);
+			Gizmos.DrawFrustum(transform.position, fHalfAngle*2, fLookAroundRange, 1, 1);
 		}
 
 		if(drawVisibility)
 		{
 			Gizmos.color = Color.green;
 			Gizmos.DrawWireSphere(transform.position, fVisibilityRange);
-			float Vcos = Mathf.Acos(fFieldOfView);
-			Vcos = Vcos*(180/Mathf.PI);
-			Gizmos.DrawFrustum(transform.position, Vcos*2, fVisibilityRange, 1, 1);
+			float fHalfAngle = Mathf.Acos(fFieldOfView);
+			fHalfAngle = fHalfAngle*(180/Mathf.PI);
+			Gizmos.DrawFrustum(transform.position, fHalfAngle*2, fVisibilityRange, 1, 1);
 		}
 
 		if(drawFullDetection)

@@ -130,7 +130,7 @@ public class Npc_EnemyManager : MonoBehaviour
     /// Remembers that the previous pick was a howl, so the next pick is limited to real attacks and
     /// two howls never follow each other.
     /// </summary>
-    bool bEmptyAttackCount;
+    bool bLastAttackWasEmpty;
 
     #region Инициализация переменных
     /// <summary>
@@ -582,7 +582,7 @@ public class Npc_EnemyManager : MonoBehaviour
         int i_RandomMax = 2;
         if (bUseEmptyAttack)
         {
-            if (!bEmptyAttackCount)
+            if (!bLastAttackWasEmpty)
             {
                 i_RandomMax = 4;
             }
@@ -597,7 +597,7 @@ public class Npc_EnemyManager : MonoBehaviour
                 m_Animation.CrossFade(attack_01.s_AnimationName, f_CrossFadeTime);
                 animationState = Attack_01;
                 m_Animation[attack_01.s_AnimationName].speed = attack_01.speedAnimation;
-                bEmptyAttackCount = false;
+                bLastAttackWasEmpty = false;
 
                 break;
             case 1:
@@ -605,7 +605,7 @@ public class Npc_EnemyManager : MonoBehaviour
                 m_Animation.CrossFade(attack_02.s_AnimationName, f_CrossFadeTime);
                 animationState = Attack_02;
                 m_Animation[attack_02.s_AnimationName].speed = attack_02.speedAnimation;
-                bEmptyAttackCount = false;
+                bLastAttackWasEmpty = false;
 
                 break;
             case 2:
@@ -618,7 +618,7 @@ public class Npc_EnemyManager : MonoBehaviour
                 m_Npc_AI.bUseAttack = false;
                 m_Npc_AI.fTimeCounter_01 = -4;
                 m_EnemyAudioFX.PlayHowl_FX();
-                bEmptyAttackCount = true;
+                bLastAttackWasEmpty = true;
                 break;
             case 3:
 
@@ -628,7 +628,7 @@ public class Npc_EnemyManager : MonoBehaviour
                 m_Npc_AI.bUseAttack = false;
                 m_EnemyAudioFX.PlayHowl_FX();
                 m_Npc_AI.fTimeCounter_01 = -4;
-                bEmptyAttackCount = true;
+                bLastAttackWasEmpty = true;
                 break;
 
             default:

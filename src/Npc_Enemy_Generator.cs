@@ -89,7 +89,7 @@ public class Npc_Enemy_Generator : MonoBehaviour
                         // Each enemy gets its own random point, is warped so its NavMeshAgent sits
                         // on that spot, and has its Npc_AI detection distance set to 400.
                         vNpcPosition = m_EnemyWave[j].m_NpcGeneratingPlace.GetPosition();
-                        GameObject NpcEnemy = (GameObject)Instantiate(m_EnemyWave[j].m_EnemyPrefab, vNpcPosition, Quaternion.identity);
+                        GameObject NpcEnemy = Instantiate(m_EnemyWave[j].m_EnemyPrefab, vNpcPosition, Quaternion.identity);
                         NpcEnemy.GetComponent<UnityEngine.AI.NavMeshAgent>().Warp(vNpcPosition);
                         NpcEnemy.GetComponent<Npc_AI>().fFullDetectionDist = 400;
                     }
@@ -105,7 +105,7 @@ public class Npc_Enemy_Generator : MonoBehaviour
                         // wave is spawned per frame, even after a long frame.
                         m_EnemyWave[j].fTimeNpcLaunch = Time.time + m_EnemyWave[j].fDeltaTime;
                         vNpcPosition = m_EnemyWave[j].m_NpcGeneratingPlace.GetPosition();
-                        GameObject NpcEnemy = (GameObject)Instantiate(m_EnemyWave[j].m_EnemyPrefab, vNpcPosition, Quaternion.identity);
+                        GameObject NpcEnemy = Instantiate(m_EnemyWave[j].m_EnemyPrefab, vNpcPosition, Quaternion.identity);
                         NpcEnemy.GetComponent<UnityEngine.AI.NavMeshAgent>().Warp(vNpcPosition);
                         NpcEnemy.GetComponent<Npc_AI>().fFullDetectionDist = 400;
                     }
