@@ -213,16 +213,16 @@ public class Fps_Weapon : MonoBehaviour
                     fTimeCounter += Time.deltaTime;
                     if (fTimeCounter > b_BulletShiftDelay)
                     {
-                        float WSbullet = f_BulletSpread;
+                        float fSpread = f_BulletSpread;
                         // b_TakeAim holds the aim state set at the end of this frame's
                         // CheckWeaponState.
                         if (b_TakeAim == true)
                         {
-                            WSbullet = f_AimBulletSpread;
+                            fSpread = f_AimBulletSpread;
                         }
                         if (m_WeaponEffect != null)
                         {
-                            m_WeaponEffect.SpawnProjectiles(i_BulletCount, WSbullet, iShellId);
+                            m_WeaponEffect.SpawnProjectiles(i_BulletCount, fSpread, iShellId);
                         }
                         b_BulletShiftTriger = false;
                         fTimeCounter = 0f;
@@ -256,10 +256,8 @@ public class Fps_Weapon : MonoBehaviour
                     // The whole reload is booked at the start. With max 30, 12 in clip and 50 in
                     // reserve, iMustGetShell is 18, so the reserve becomes 32 and the clip 30
                     // before the animation finishes.
-                    FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_TotalShell =
-                    FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_TotalShell - iMustGetShell;
-                    FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_RemainShellInClip =
-                    FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_RemainShellInClip + iMustGetShell;
+                    FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_TotalShell -= iMustGetShell;
+                    FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_RemainShellInClip += iMustGetShell;
                 }
                 else
                 {
@@ -565,10 +563,8 @@ public class Fps_Weapon : MonoBehaviour
             if (FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_RemainShellInClip < iNumSlug)
             {
                 int i;
-                int j = iNumSlug - FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_RemainShellInClip;
                 for(i = 0; i < iNumSlug; i++)
                 {
-                    j--;
                     if (i < FPS_AmmunitionManager.instace.m_ShellCatalog[iShellId].i_RemainShellInClip)
                     {
                         // Show shells
@@ -669,13 +665,13 @@ public class Fps_Weapon : MonoBehaviour
                         }
                         else if (b_UsedVisibleBullet == false)
                         {
-                            float WSbullet = f_BulletSpread;
+                            float fSpread = f_BulletSpread;
                             if (b_TakeAim == true)
                             {
-                                WSbullet = f_AimBulletSpread;
+                                fSpread = f_AimBulletSpread;
                             }
                             // disable visible bullet
-                            m_WeaponEffect.SpawnProjectiles(i_BulletCount, WSbullet, iShellId);
+                            m_WeaponEffect.SpawnProjectiles(i_BulletCount, fSpread, iShellId);
                         }
                         else
                         {
