@@ -52,21 +52,21 @@ public class ExplosionObject : MonoBehaviour
             // A radius of zero skips the blast, which also avoids dividing by it below.
             if (fExplosionRadius > 0)
             {
-                Vector3 dir = transform.position;
-                Collider[] objectsInRange = Physics.OverlapSphere(dir, fExplosionRadius);
+                Vector3 explosionPos = transform.position;
+                Collider[] objectsInRange = Physics.OverlapSphere(explosionPos, fExplosionRadius);
                 float distance=0;
                 foreach (Collider col in objectsInRange)
                 {
                     
                     if (col.GetComponent<Rigidbody>() != null)
                     {
-                        distance = Vector3.Distance(dir, col.transform.position);
+                        distance = Vector3.Distance(explosionPos, col.transform.position);
                         Debug.Log("Distance");
                         Debug.Log(distance);
-                        Rigidbody NpcRig = col.GetComponent<Rigidbody>();
+                        Rigidbody rb = col.GetComponent<Rigidbody>();
                         // The upward modifier of 3 lowers the push origin, so bodies are thrown up
                         // as well as out, and Impulse mode applies the whole force at once.
-                        NpcRig.AddExplosionForce(fExplosionPower, dir, fExplosionRadius, 3f, ForceMode.Impulse);
+                        rb.AddExplosionForce(fExplosionPower, explosionPos, fExplosionRadius, 3f, ForceMode.Impulse);
                         // OverlapSphere returns colliders whose bounds touch the sphere, so a
                         // centre can lie beyond the radius; clamping keeps the damage at zero
                         // instead of negative.

@@ -6,7 +6,6 @@
  * play; nothing here runs on its own each frame.
  */
 using UnityEngine;
-using System.Collections.Generic;
 
 public class FpsSteps : MonoBehaviour
 {
@@ -37,10 +36,6 @@ public class FpsSteps : MonoBehaviour
     /// </summary>
     int iCurentSound;
     
-    #region Tag
-    static Dictionary<string, int> tagIds;
-    #endregion
-
     #region FootStep
     /// <summary>
     /// Maps the surface tag to a clip array by exact, case-sensitive string match, and any tag not

@@ -216,10 +216,9 @@ public class GameBarManager : MonoBehaviour {
 	public void SetMainMenu() {
 		// Remembers whether the name-entry panel was already open; the fade only runs when it was
 		// not.
-		bool b;
-		b = false;
+		bool bEnterNameOpen = false;
 		if (NGUITools.GetActive (m_EnterNewName)) {
-			b = true;
+			bEnterNameOpen = true;
 		}
 		// A zero iUseCurentProfile shows name entry instead of the board; otherwise the current
 		// player's name is read from the profile list.
@@ -242,7 +241,7 @@ public class GameBarManager : MonoBehaviour {
 		// Re-set win flag
 		GameParameter.instace.bGameFail = false;
 		GameParameter.instace.bGameWin = false;
-		if (!b) {
+		if (!bEnterNameOpen) {
 			ScreenFadeOut();
 		}
 	}
@@ -282,8 +281,7 @@ public class GameBarManager : MonoBehaviour {
 		if (sCurentLevel != null) {
 			// The label shows one less than iCurentLevel; for example, iCurentLevel 2 is shown as
 			// 1.
-			int i = ProFile.str_PlayerData.iCurentLevel - 1;
-			sCurentLevel.text = i.ToString();
+			sCurentLevel.text = (ProFile.str_PlayerData.iCurentLevel - 1).ToString();
 		}
 		SetSecrets();
 		SetGameBarData();
@@ -361,8 +359,7 @@ public class GameBarManager : MonoBehaviour {
 	public void SetAimSprite(enumAimSprite en_AimSprite) {
 		// The enum value is used as an array index: a value of 2 shows m_AimSprite[2] and hides
 		// the rest, and a value outside the array hides every sprite.
-		int i = 0;
-		i = (int)en_AimSprite;
+		int i = (int)en_AimSprite;
 		for (int n = m_AimSprite.Length, k = 0; k < n; k++) {
 			if (i == k) {
 				NGUITools.SetActive(m_AimSprite[k], true);
@@ -380,7 +377,7 @@ public class GameBarManager : MonoBehaviour {
 		b_UsePopUpText_Delay = false;
 		if (PopUpPanel != null) {
 			NGUITools.SetActive(PopUpPanel, false);
-			if ((int)en_PopUpText != (int)enumPopUpText.TEXT_NONE) {
+			if (en_PopUpText != enumPopUpText.TEXT_NONE) {
 				int i = (int)en_PopUpText;
 				// An index past the array shows nothing, but the delay below is still armed.
 				if (i < m_PopUpText.Length) {

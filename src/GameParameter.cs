@@ -88,7 +88,7 @@ public class GameParameter : MonoBehaviour
         {
             instace = this;
             // DontDestroyOnLoad keeps this object and its state across scene loads.
-            DontDestroyOnLoad(this.gameObject);
+            DontDestroyOnLoad(gameObject);
             b_Created = true;
             iCurentLevel = 0;
             bTaskFail = false;
@@ -120,7 +120,7 @@ public class GameParameter : MonoBehaviour
         }
         else
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
     }
 

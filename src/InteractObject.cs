@@ -280,7 +280,7 @@ public class InteractObject : MonoBehaviour {
 			{
 				b_HideLock=true;	
 				b_UseHideLockDelay=true;
-				fHideLockDelay=fHideLockDelay+Time.time;
+				fHideLockDelay+=Time.time;
 				// The activeSelf check plays the unlock sound only while the lock model is still
 				// visible.
 				if (m_ObjectSound!=null&&m_Lock.activeSelf)

@@ -68,10 +68,9 @@ public class LevelSettings : MonoBehaviour {
 		f_NextSoundSfxTime = 4.0f + Random.Range(0,5);
 		
 		
-		GameObject m_cameraObject = null;
         Camera m_TrackCamera = null;
         // The camera is found by the exact object name "MainCamera", not by tag.
-        m_cameraObject = GameObject.Find("MainCamera");
+        GameObject m_cameraObject = GameObject.Find("MainCamera");
 
         if (m_cameraObject != null)
         {
@@ -91,7 +90,7 @@ public class LevelSettings : MonoBehaviour {
 		{
 			// Counts down the 0.5 seconds frame by frame, then starts play once and clears its own
 			// flag.
-			f_StartDelay=f_StartDelay-Time.deltaTime;
+			f_StartDelay-=Time.deltaTime;
 			if (f_StartDelay<0.0f)
 			{
 				b_UseStartDelay=false;

@@ -103,12 +103,12 @@ public class PickUpObject : MonoBehaviour {
 			b_AutoGetEnable=true;
 			// Calling SetSelect again before collection adds Time.time again, which pushes the
 			// deadline further out.
-			f_AutoGetDelay=f_AutoGetDelay+Time.time;
+			f_AutoGetDelay+=Time.time;
 	}
 		//** Add to player bonus
 	public void GetObject()
 	{
-			bool bBoolControll=true;
+			bool bTaken=true;
 		
 			//* Switch for loot type
 			switch(en_LootType)
@@ -118,20 +118,20 @@ public class PickUpObject : MonoBehaviour {
 			
 				case enumLootType.LOOT_AMMO:
 						//**Add ammo to player, if is need
-						bBoolControll=FPS_AmmunitionManager.instace.AddShell(en_Ammo,iNumAmmo);	
-						if (bBoolControll)
+						bTaken=FPS_AmmunitionManager.instace.AddShell(en_Ammo,iNumAmmo);	
+						if (bTaken)
 							GameParameter.instace.iFoundBonus++;
 						break;
 			
 				case enumLootType.LOOT_EQUIPMENT:					
-						bBoolControll=FPS_AmmunitionManager.instace.AddEquipment(en_Equipment);	
-						if (bBoolControll)
+						bTaken=FPS_AmmunitionManager.instace.AddEquipment(en_Equipment);	
+						if (bTaken)
 							GameParameter.instace.iFoundBonus++;
 						break;
 
 				case enumLootType.LOOT_WEAPON:						
 						FPS_AmmunitionManager.instace.AddWeapon(en_Weapon);	
-						if (bBoolControll)
+						if (bTaken)
 							GameParameter.instace.iFoundBonus++;
 						break;
 	
@@ -148,7 +148,7 @@ public class PickUpObject : MonoBehaviour {
 			}
 			
 			//**	If get bonus	
-			if (bBoolControll)
+			if (bTaken)
 			{
 				// Hides the item and disables its collider at once, but keeps the object for 2.5
 				// seconds so the pickup sound can play from its own AudioSource.

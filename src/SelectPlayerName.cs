@@ -68,7 +68,7 @@ public class SelectPlayerName : MonoBehaviour
         Debug.Log("SelectPlayerName FillList()");
         iPlayerId = ProFile.str_ProFileData.iCurentPlayer;
         int i = 0;  // список имен
-        int d = 0;  // текущая позиция
+        int iUsedSlots = 0;  // текущая позиция
         iCurentSlotID = 0;
         // m_PlayerList needs at least eight entries, because every row is hidden before the used
         // ones are shown again.
@@ -92,8 +92,8 @@ public class SelectPlayerName : MonoBehaviour
                     ProFile.str_ProFileData.iCurentPlayer = i;
                 }
                    
-                iSlotList[d] = i;
-                d++;
+                iSlotList[iUsedSlots] = i;
+                iUsedSlots++;
             }
             else
             {
@@ -106,20 +106,20 @@ public class SelectPlayerName : MonoBehaviour
             }
 
         }
-        // A d above 7 means all eight slots are used, so no room is left for a new name.
-        if (d > 7)
+        // Above 7, all eight slots are used, so no room is left for a new name.
+        if (iUsedSlots > 7)
         {
             iCurentFreeSlot = -1;
         }
         // With no profiles the list is hidden and name entry opens directly.
-        if (d == 0)
+        if (iUsedSlots == 0)
         {
             m_SelectName.SetActive(false);
             m_EnterNewName.SetActive(true);
         }
         else
         {
-            for (i = 0; i < d; i++)
+            for (i = 0; i < iUsedSlots; i++)
             {
                 m_PlayerList[i].SetActive(true);
                 m_PlayerList[i].GetComponent<NGUI_SelectPlayer>().SetName(ProFile.str_ProFileData.strPlayerData[iSlotList[i]].sPlayerName);
