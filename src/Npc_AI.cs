@@ -1252,7 +1252,7 @@ public class Npc_AI : MonoBehaviour
 			// Turns the cosine threshold back into a half-angle in degrees. It is doubled because
 			// DrawFrustum takes the full field of view.
 			float fHalfAngle = Mathf.Acos(fLookAroundField);
-			fHalfAngle = fHalfAngle*(180/Mathf.PI);
+			fHalfAngle *= 180/Mathf.PI;
 			Gizmos.DrawFrustum(transform.position, fHalfAngle*2, fLookAroundRange, 1, 1);
 		}
 
@@ -1261,7 +1261,7 @@ public class Npc_AI : MonoBehaviour
 			Gizmos.color = Color.green;
 			Gizmos.DrawWireSphere(transform.position, fVisibilityRange);
 			float fHalfAngle = Mathf.Acos(fFieldOfView);
-			fHalfAngle = fHalfAngle*(180/Mathf.PI);
+			fHalfAngle *= 180/Mathf.PI;
 			Gizmos.DrawFrustum(transform.position, fHalfAngle*2, fVisibilityRange, 1, 1);
 		}
 

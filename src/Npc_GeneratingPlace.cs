@@ -24,7 +24,7 @@ public class Npc_GeneratingPlace : MonoBehaviour
         v_RandomDelta.z = v_RandomDelta.y;
         v_RandomDelta.y = 0;
         v_CurentRandomPos = transform.position;
-        v_CurentRandomPos = v_CurentRandomPos + v_RandomDelta;
+        v_CurentRandomPos += v_RandomDelta;
         return v_CurentRandomPos;
     }
 

@@ -3,7 +3,7 @@
  * (size and center, turned with the object), a sphere, or a capsule (radius, height and center,
  * along y), all scaled by the object. Queries: Raycast (a collider that holds the ray's start is
  * not hit), Linecast and OverlapSphere, through layer masks whose names come from the project's
- * Layers.txt. Each fixed step moves rigidbodies (velocity, gravity, drag), sends OnCollisionEnter
+ * Layers.txt. Each fixed step moves rigidbodies (velocity and gravity), sends OnCollisionEnter
  * with the contact normal when a moving rigidbody meets a solid collider, and OnTriggerEnter and
  * OnTriggerExit when a trigger and another collider start or stop overlapping.
  */
